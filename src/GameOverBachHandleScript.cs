@@ -1,0 +1,21 @@
+using UnityEngine;
+
+/// <summary>
+/// All of this component's Unity callbacks are empty.
+/// </summary>
+public class GameOverBachHandleScript : MonoBehaviour {
+	
+	void Awake () {
+	
+	}
+	
+	void Start () {
+		
+		
+	
+	}
+	
+	void Update () {
+		
+	}
+}
