@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class MainScript : MonoBehaviour {
+	
+	public GameState gameState;
+}
