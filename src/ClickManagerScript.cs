@@ -195,7 +195,7 @@ public class ClickManagerScript : MonoBehaviour
 	
 	public void MainMenuRateThisAppClick ()
 	{
-		
+		Application.OpenURL ("https://play.google.com/store/apps/details?id=com.welnera.junglerrunnertwo");
 	}
 	
 	/// <summary>
