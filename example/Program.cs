@@ -31,7 +31,6 @@ public static class Program {
 	public static void Command (string line) {
 		string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
 		if (words.Length == 0) return;
-		float number;
 		if (words[0] == "key") {
 			Engine.keys.Add(words[1]);
 		}
@@ -43,8 +42,9 @@ public static class Program {
 			Engine.Broadcast("OnApplicationPause", false);
 		}
 		else {
-			GameObject go = Engine.objects.Find(o => o.name == words[0]);
+			GameObject go = Find(words[0]);
 			object value = null;
+			float number;
 			if (words.Length > 2) value = float.TryParse(words[2], NumberStyles.Float, CultureInfo.InvariantCulture, out number) ? number : words[2];
 			if (go == null) Console.WriteLine("No object " + words[0]);
 			else go.SendMessage(words.Length > 1 ? words[1] : "", value);
@@ -52,6 +52,13 @@ public static class Program {
 		Engine.Frame();
 		Engine.keys.Clear();
 		Print();
+	}
+	
+	/// <summary>
+	/// The first object of the scene with that name, or null.
+	/// </summary>
+	public static GameObject Find (string name) {
+		return Engine.objects.Find(o => o.name == name);
 	}
 	
 	/// <summary>

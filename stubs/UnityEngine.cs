@@ -24,7 +24,7 @@ namespace UnityEngine {
 		/// The components of that type on active objects, in an array of that exact element type.
 		/// </summary>
 		public static Object[] FindObjectsOfType (Type type) {
-			Component[] found = Engine.objects.Where(o => o.active).SelectMany(o => o.components).Where(type.IsInstanceOfType).ToArray();
+			Component[] found = Engine.ActiveComponents().Where(type.IsInstanceOfType).ToArray();
 			Array result = Array.CreateInstance(type, found.Length);
 			Array.Copy(found, result, found.Length);
 			return (Object[])result;
@@ -307,8 +307,12 @@ namespace UnityEngine {
 			foreach (MonoBehaviour b in Behaviours()) Send(b, methodName, value);
 		}
 		
+		internal static IEnumerable<Component> ActiveComponents () {
+			return objects.Where(o => o.active).SelectMany(o => o.components);
+		}
+		
 		internal static MonoBehaviour[] Behaviours () {
-			return objects.Where(o => o.active).SelectMany(o => o.components).OfType<MonoBehaviour>().ToArray();
+			return ActiveComponents().OfType<MonoBehaviour>().ToArray();
 		}
 		
 		/// <summary>

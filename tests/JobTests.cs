@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using UnityEngine;
 using Xunit;
+using static Program;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
@@ -19,10 +20,6 @@ public class JobTests {
 		Engine.quit = false;
 		Console.SetOut(output);
 		Program.Load();
-	}
-	
-	static GameObject Find (string name) {
-		return Engine.objects.Find(o => o.name == name);
 	}
 	
 	static string Background (string button) {
