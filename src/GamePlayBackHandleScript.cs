@@ -4,6 +4,7 @@ public class GamePlayBackHandleScript : MonoBehaviour {
 	
 	public ClickManagerScript clickManager;
 	public float pauseTimeValue; 
+	static bool runStarted;
 	
 	void Awake () {
 	
@@ -15,7 +16,13 @@ public class GamePlayBackHandleScript : MonoBehaviour {
 		clickManager.invisibleSecondProgressPowerImage();
 		
 		// The banner is created once per app run. MainMenuBackHandleScript resets the flag to 0 on
-		// quit, and later loads only unhide it.
+		// quit, and the first start of each run does too, as a run can end without that quit. Later
+		// loads only unhide it.
+		if(!runStarted)
+		{
+			PlayerPrefs.SetInt("Banner",0);
+			runStarted=true;
+		}
 		if(PlayerPrefs.GetInt("Banner")==0)
 		{
 			AdMobAndroid.createBanner(AdMobAndroidAd.smartBanner, AdMobAdPlacement.BottomCenter); 

@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -24,6 +25,19 @@ public class JobTests {
 	
 	static string Background (string button) {
 		return Find(button).transform.FindChild("Background").gameObject.GetComponent<UISlicedSprite>().spriteName;
+	}
+	
+	/// <summary>
+	/// Runs the example as its own app run in folder, types the lines and returns what it printed.
+	/// </summary>
+	static string Launch (string folder, string lines) {
+		ProcessStartInfo start = new ProcessStartInfo("dotnet") { WorkingDirectory = folder, RedirectStandardInput = true, RedirectStandardOutput = true };
+		start.ArgumentList.Add(typeof(Program).Assembly.Location);
+		using (Process process = Process.Start(start)) {
+			process.StandardInput.Write(lines);
+			process.StandardInput.Close();
+			return process.StandardOutput.ReadToEnd();
+		}
 	}
 	
 	static GameState State () {
@@ -83,6 +97,11 @@ public class JobTests {
 		Program.Command("wait 0");
 		Assert.DoesNotContain("createBanner", output.ToString());
 		Assert.Contains("AdMob hideBanner False", output.ToString());
+		// A run that ends during play, without the main menu's quit, leaves "Banner" at 1.
+		string folder = Directory.CreateTempSubdirectory().FullName;
+		Launch(folder, "ClickManager PlayClickBtn\n");
+		Assert.Contains("AdMob createBanner", Launch(folder, "ClickManager PlayClickBtn\n"));
+		Directory.Delete(folder, true);
 	}
 	
 	[Fact]
