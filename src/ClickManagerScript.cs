@@ -60,14 +60,14 @@ public class ClickManagerScript : MonoBehaviour
 		
 		// The month/day/year string in local time is compared for equality. Any change, including
 		// the first launch when no date is stored, grants 500 coins.
-		string mDate1 = System.DateTime.Now.ToString("MM/dd/yyyy");
+		string today = System.DateTime.Now.ToString("MM/dd/yyyy");
 		
-		if(!PlayerPrefs.GetString("Todaydate").Equals(mDate1))
+		if(!PlayerPrefs.GetString("Todaydate").Equals(today))
 		{
 			scoreScript.SaveCoins(500);
 			DailyToken("500  Coins  Added");
 			// Stored after the grant, so the bonus is paid once per distinct date string.
-			PlayerPrefs.SetString("Todaydate",mDate1);
+			PlayerPrefs.SetString("Todaydate",today);
 		}
 		
 		// Collected once here. StopSound and StartSound only affect sources that existed at this
