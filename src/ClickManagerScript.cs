@@ -39,7 +39,7 @@ public class ClickManagerScript : MonoBehaviour
 	UISlider secondSlider;
 	UILabel DailyTokenLabel;
 	public NerdFlurry mNerdFlurry;
-	private bool shareButtonBool;
+	private bool settingsOpen;
 	public static AndroidJavaObject mCurrentActivity = null;
 	public static AndroidJavaClass mShareContext;
 	
@@ -199,22 +199,22 @@ public class ClickManagerScript : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Slides both grids together between two y positions over 0.5 s. shareButtonBool records which
+	/// Slides both grids together between two y positions over 0.5 s. settingsOpen records which
 	/// position was last chosen.
 	/// </summary>
 	public void settinsclick ()
 	{
-		if(!shareButtonBool)
+		if(!settingsOpen)
 		{	
 			TweenPosition.Begin(bgGrid.gameObject, 0.5f, new Vector3(0, 21.81496f, 0 ));
 			TweenPosition.Begin(grid.gameObject, 0.5f, new Vector3(0, 21.81496f, 0 ));
-			shareButtonBool=true;
+			settingsOpen=true;
 		}
 		else
 		{
 			TweenPosition.Begin(bgGrid.gameObject, 0.5f, new Vector3(0, -137.095f, 0 ));
 			TweenPosition.Begin(grid.gameObject, 0.5f, new Vector3(0, -137.095f, 0 ));
-			shareButtonBool=false;			
+			settingsOpen=false;			
 		}
 	}
 	
