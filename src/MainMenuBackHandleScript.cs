@@ -26,7 +26,7 @@ public class MainMenuBackHandleScript : MonoBehaviour {
 	/// </summary>
 	void OnEnable ()
 	{ 
-		StartCoroutine("WaitAndPrint");
+		StartCoroutine("WaitAndEnableBack");
 	}
 	
 	void OnDisable ()
@@ -34,7 +34,7 @@ public class MainMenuBackHandleScript : MonoBehaviour {
 		backValue=false;
 	}
 	
-	IEnumerator WaitAndPrint ()
+	IEnumerator WaitAndEnableBack ()
 	{
 		yield return new WaitForSeconds(1f);
 		backValue=true;
