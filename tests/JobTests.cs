@@ -8,7 +8,7 @@ using static Program;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// One test a job of JOBS.md, driven through the example's scene and commands.
+/// One test for each job of the scripts, driven through the example's scene and commands.
 /// </summary>
 public class JobTests {
 	
